@@ -1,5 +1,5 @@
 #:package MongoDB.Bson@3.14.0
-// Stands in for a MongoDB server, which cannot run here: hello, insert and find, kept in memory.
+// Stand-in for MongoDB, which cannot run here: hello, insert and find, kept in memory.
 using MongoDB.Bson;
 using MongoDB.Bson.Serialization;
 using System.Net;
@@ -67,6 +67,6 @@ void Answer(MemoryStream body, BsonDocument reply)
     collections.TryAdd(ns, []);
     collections[ns].AddRange(documents);
     var found = collections[ns].Where(document => filter.All(condition => condition.Value["$in"].AsBsonArray.Contains(document[condition.Name])));
-    reply.Add("n", documents.Count).Add("cursor", new BsonDocument { { "firstBatch", new BsonArray(found) }, { "id", 0L }, { "ns", ns } });
+    reply.Add("cursor", new BsonDocument { { "firstBatch", new BsonArray(found) }, { "id", 0L }, { "ns", ns } });
   }
 }

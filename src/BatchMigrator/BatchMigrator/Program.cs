@@ -16,6 +16,7 @@ namespace Evrifen.Migration
       catch (Exception ex)
       {
         Logger.Error(ex.ToString());
+        Environment.ExitCode = 1;
       }
     }
 

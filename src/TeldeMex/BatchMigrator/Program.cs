@@ -16,6 +16,7 @@ namespace BatchMigrator
             catch (System.Exception e)
             {
                 Logger.Error(e.ToString());
+                System.Environment.ExitCode = 1;
             }
         }
     }
