@@ -1,5 +1,3 @@
-using BatchMigrator;
-
 namespace BatchMigrator
 {
     internal class Program
