@@ -9,9 +9,9 @@ namespace Evrifen.Migration
       try
       {
         string[] argsSplit = args[0].Split(' ');
-        BatchMigrator.MigratorProcessor program = new BatchMigrator.MigratorProcessor();
+        BatchMigrator.MigratorProcessor processor = new BatchMigrator.MigratorProcessor();
         Console.Write(string.Format("##teamcity[message text='{0}']", argsSplit[1]));
-        program.Process(argsSplit[1]);
+        processor.Process(argsSplit[1]);
       }
       catch (Exception ex)
       {
