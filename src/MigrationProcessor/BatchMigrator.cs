@@ -53,7 +53,7 @@ namespace BatchMigrator
               {
                 List<Cinema> top = MongoContext.Instance.CinemaFactory.GetCinemasByNames(category.Movies.Select(a => a.Name).ToList());
                 IEnumerable<Cinema> movies = top.Where(a => a.Photo != null && category.Movies.Any(b => b.Name == a.Name && b.Year == a.ReleaseDate.Year.ToString()));
-              question.Samples.AddRange(movies.Where(a => a.Videos != null).OrderByDescending(a => a.SpectatorNote).ThenByDescending(a => a.ReleaseDate).ThenByDescending(a => a.Photos.Count).ThenByDescending(a => a.Videos.Count).Take(10));
+                question.Samples.AddRange(movies.Where(a => a.Videos != null).OrderByDescending(a => a.SpectatorNote).ThenByDescending(a => a.ReleaseDate).ThenByDescending(a => a.Photos.Count).ThenByDescending(a => a.Videos.Count).Take(10));
 
                 MongoContext.Instance.QuestionTagMoviesCollectionFactory.AddItem(question);
               }
